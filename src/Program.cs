@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+
+namespace GarviVia
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            List<string> strs = new List<string>();
+            List<string> empty = new List<string>();
+            List<string> empty2 = new List<string>();
+            foreach (var file in Directory.GetFiles(Environment.CurrentDirectory, "*.dll"))
+            {
+                var filename = Path.GetFileName(file);
+                // Hash gets only the bare file name, so it resolves against the current directory,
+                // the same folder that GetFiles scanned.
+                var hash = Hash(filename);
+                strs.Add("if (md5file(xorstr(\"RustClient_Data/Managed/" + Path.GetFileNameWithoutExtension(filename) + ".dll\")) != xorstr(\" " + hash + "\")) { ExitProcess(0); }");
+                // names.txt and hashesListForDll.txt are filled in the same loop, so entry N of
+                // one matches entry N of the other.
+                empty.Add("xorstr(\"" + (Path.GetFileNameWithoutExtension(filename) + "\" )"));
+                empty2.Add("xorstr(\"" + (hash + "\" )"));
+            }
+
+            File.WriteAllText("hashesList.txt", string.Join("\n", strs.ToArray()));
+            File.WriteAllText("names.txt", string.Join(",\n", empty.ToArray()));
+            File.WriteAllText("hashesListForDll.txt", string.Join(",\n", empty2.ToArray()));
+        }
+
+        private static string Hash(string filename)
+        {
+            // The 16 MD5 bytes become 32 lowercase hex digits with no dashes, such as
+            // "d41d8cd98f00b204e9800998ecf8427e".
+            return BitConverter.ToString(
+                System.Security.Cryptography.MD5.Create().ComputeHash(File.OpenRead(filename))
+            ).Replace("-", "").ToLowerInvariant();
+        }
+    }
+}
