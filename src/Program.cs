@@ -19,7 +19,7 @@ namespace GarviVia
                 // Hash gets only the bare file name, so it resolves against the current directory,
                 // the same folder that GetFiles scanned.
                 var hash = Hash(filename);
-                strs.Add("if (md5file(xorstr(\"RustClient_Data/Managed/" + Path.GetFileNameWithoutExtension(filename) + ".dll\")) != xorstr(\" " + hash + "\")) { ExitProcess(0); }");
+                strs.Add("if (md5file(xorstr(\"RustClient_Data/Managed/" + Path.GetFileNameWithoutExtension(filename) + ".dll\")) != xorstr(\"" + hash + "\")) { ExitProcess(0); }");
                 // names.txt and hashesListForDll.txt are filled in the same loop, so entry N of
                 // one matches entry N of the other.
                 empty.Add("xorstr(\"" + (Path.GetFileNameWithoutExtension(filename) + "\" )"));
@@ -35,8 +35,10 @@ namespace GarviVia
         {
             // The 16 MD5 bytes become 32 lowercase hex digits with no dashes, such as
             // "d41d8cd98f00b204e9800998ecf8427e".
+            using var md5 = System.Security.Cryptography.MD5.Create();
+            using var stream = File.OpenRead(filename);
             return BitConverter.ToString(
-                System.Security.Cryptography.MD5.Create().ComputeHash(File.OpenRead(filename))
+                md5.ComputeHash(stream)
             ).Replace("-", "").ToLowerInvariant();
         }
     }

@@ -14,7 +14,7 @@ dotnet run --project "$root/src" || fail "the program did not run"
 
 for n in Alpha Beta; do
   h=$(md5sum "$n.dll" | cut -d' ' -f1)
-  echo "if (md5file(xorstr(\"RustClient_Data/Managed/$n.dll\")) != xorstr(\" $h\")) { ExitProcess(0); }" >>"$want/lines"
+  echo "if (md5file(xorstr(\"RustClient_Data/Managed/$n.dll\")) != xorstr(\"$h\")) { ExitProcess(0); }" >>"$want/lines"
   echo "xorstr(\"$n\" ), xorstr(\"$h\" )," >>"$want/pairs"
 done
 
