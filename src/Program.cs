@@ -10,25 +10,25 @@ namespace GarviVia
     {
         static void Main(string[] args)
         {
-            List<string> strs = new List<string>();
-            List<string> empty = new List<string>();
-            List<string> empty2 = new List<string>();
+            List<string> checkLines = new List<string>();
+            List<string> names = new List<string>();
+            List<string> hashesForDll = new List<string>();
             foreach (var file in Directory.GetFiles(Environment.CurrentDirectory, "*.dll"))
             {
                 var filename = Path.GetFileName(file);
                 // Hash gets only the bare file name, so it resolves against the current directory,
                 // the same folder that GetFiles scanned.
                 var hash = Hash(filename);
-                strs.Add("if (md5file(xorstr(\"RustClient_Data/Managed/" + Path.GetFileNameWithoutExtension(filename) + ".dll\")) != xorstr(\"" + hash + "\")) { ExitProcess(0); }");
+                checkLines.Add("if (md5file(xorstr(\"RustClient_Data/Managed/" + Path.GetFileNameWithoutExtension(filename) + ".dll\")) != xorstr(\"" + hash + "\")) { ExitProcess(0); }");
                 // names.txt and hashesListForDll.txt are filled in the same loop, so entry N of
                 // one matches entry N of the other.
-                empty.Add("xorstr(\"" + (Path.GetFileNameWithoutExtension(filename) + "\" )"));
-                empty2.Add("xorstr(\"" + (hash + "\" )"));
+                names.Add("xorstr(\"" + (Path.GetFileNameWithoutExtension(filename) + "\" )"));
+                hashesForDll.Add("xorstr(\"" + (hash + "\" )"));
             }
 
-            File.WriteAllText("hashesList.txt", string.Join("\n", strs.ToArray()));
-            File.WriteAllText("names.txt", string.Join(",\n", empty.ToArray()));
-            File.WriteAllText("hashesListForDll.txt", string.Join(",\n", empty2.ToArray()));
+            File.WriteAllText("hashesList.txt", string.Join("\n", checkLines.ToArray()));
+            File.WriteAllText("names.txt", string.Join(",\n", names.ToArray()));
+            File.WriteAllText("hashesListForDll.txt", string.Join(",\n", hashesForDll.ToArray()));
         }
 
         private static string Hash(string filename)
